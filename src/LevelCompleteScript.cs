@@ -36,9 +36,9 @@ public class LevelCompleteScript : MonoBehaviour
 		score.text = PlayerPrefs.GetInt ("ScoreValue").ToString ();
 
 
-		// Only finishing the highest unlocked level unlocks the next one, so replaying an old
-		// level unlocks nothing; the <= 10 check lets the value reach at most 11.
-		if (PlayerPrefs.GetInt ("unlocking_no_pref") == PlayerPrefs.GetInt ("Level") && PlayerPrefs.GetInt ("unlocking_no_pref") <= 10) {
+		// Only a win of the highest unlocked level unlocks the next one, so replaying an old
+		// level or losing unlocks nothing; the <= 10 check lets the value reach at most 11.
+		if (PlayerPrefs.GetInt ("unlocking_no_pref") == PlayerPrefs.GetInt ("Level") && PlayerPrefs.GetInt ("unlocking_no_pref") <= 10 && !PlayerPrefs.GetString ("LevelEnd").Equals ("GameOver")) {
 
 			PlayerPrefs.SetInt ("unlocking_no_pref", PlayerPrefs.GetInt ("unlocking_no_pref") + 1);
 
@@ -100,9 +100,7 @@ public class LevelCompleteScript : MonoBehaviour
 	{
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (clickSound);
 		loading.SetActive (true);
-		// Scene names are case-sensitive in the build list; this differs from the "GamePlay" name
-		// used elsewhere.
-		Application.LoadLevel ("Gameplay");
+		Application.LoadLevel ("GamePlay");
 
 	}
 

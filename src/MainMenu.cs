@@ -41,6 +41,18 @@ public class MainMenu : MonoBehaviour
 		exitDialogNoButton.GetComponent<Buttons> ().TouchDown_Click_Event += Exit_NoButton_OnClickListener;
 	}
 
+	void Update ()
+	{
+		if (Input.GetKey (KeyCode.Escape)) {
+
+			exitDialog.SetActive (true);
+
+			playButton.GetComponent<Buttons> ().enabled = false;
+
+			moreappsButton.GetComponent<Buttons> ().enabled = false;
+		}
+	}
+
 	public void PlayButton_OnClickListener (GameObject sender)
 	{
 
@@ -97,7 +109,7 @@ public class MainMenu : MonoBehaviour
 	
 	public void SendFeedbackMail ()
 	{
-
+		Application.OpenURL ("mailto:feedback@studio.example?subject=Feedback");
 	}
 
 

@@ -34,7 +34,7 @@ public class MissionSelection : MonoBehaviour
 
 		}
 
-		// unlocking_no must not exceed Buttons.Length; results can raise it to 11.
+		// Results can raise unlocking_no to 11; unlockLevels stops at Buttons.Length.
 		unlockLevels (unlocking_no);
 		BackButton.GetComponent<Buttons> ().TouchDown_Click_Event += BackButton_OnClickListener;
 		
@@ -115,7 +115,7 @@ public class MissionSelection : MonoBehaviour
 	void unlockLevels (int num)
 	{
 
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < num && i < Buttons.Length; i++) {
 			
 			Debug.Log ("num" + i);
 			

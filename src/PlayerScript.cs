@@ -62,6 +62,7 @@ public class PlayerScript : MonoBehaviour
 				Time.timeScale = 1;
 			}
 		}
+		RayCastWater_Colision();
 
 		Vector3 relativePos = transform.TransformDirection(Vector3.forward);
 		// Pulling the stick down drives the player backwards at the same speed.

@@ -128,6 +128,7 @@ public class SetGameObjectives : MonoBehaviour {
 	IEnumerator LevelComplete()
 	{
 		yield return new WaitForSeconds(2.5f);
+		PlayerPrefs.SetString("LevelEnd", "LevelComplete");
 		Application.LoadLevel("MissionComplete");
 	}
 	/// <summary>
