@@ -86,6 +86,8 @@ public class PlayerScript : MonoBehaviour
 		moveDirection.y -= 13f * Time.deltaTime;
 		
 		character.Move(moveDirection * Time.deltaTime);
+		if (character.isGrounded)
+			moveDirection.y = 0;
 		if(Mathf.Abs(moveJoystick.GetPosition().y) > 0.0f)
 		{
 			if(Mathf.Abs(moveJoystick.GetPosition().y) < 0.5f)

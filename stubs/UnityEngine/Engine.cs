@@ -210,7 +210,7 @@ namespace UnityEngine
 
 	public enum KeyCode { Escape, Space }
 
-	public enum TouchPhase { Began, Moved, Ended }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{

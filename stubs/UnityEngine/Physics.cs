@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics and cameras (UnityEngine is an engine that can't run here): every
-// collider is an axis-aligned box, the ground is the plane y = 0, and a camera's screen is one
-// world unit a screen unit.
+// collider is an axis-aligned box, the ground is the plane y = 0 or a box's top, and a camera's
+// screen is one world unit a screen unit.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -48,11 +48,19 @@ namespace UnityEngine
 		/// <summary>Moves by speed times deltaTime on x and z.</summary>
 		public void SimpleMove (Vector3 speed) => Move (new Vector3 (speed.x, 0, speed.z) * Time.deltaTime);
 
+		public bool isGrounded { get; private set; }
+
+		/// <summary>Stops on the highest of y = 0 and the tops of boxes that were at or below its feet.</summary>
 		public void Move (Vector3 motion)
 		{
+			float feet = min.y, floor = 0;
 			transform.position += motion;
-			if (min.y < 0)
-				transform.position += new Vector3 (0, -min.y, 0);
+			foreach (var box in Physics.Boxes ())
+				if (box.max.y <= feet && box.min.x < max.x && min.x < box.max.x && box.min.z < max.z && min.z < box.max.z)
+					floor = System.Math.Max (floor, box.max.y);
+			isGrounded = min.y <= floor;
+			if (isGrounded)
+				transform.position = new Vector3 (transform.position.x, floor - center.y + size.y / 2, transform.position.z);
 		}
 	}
 
