@@ -12,6 +12,6 @@ public class Scoring
 	public static int FoxScore = 40;
 	public static int CowScore = 40;
 	public static int ZebraScore = 50;
-	public static int BeerScore = 100;
+	public static int BearScore = 100;
 	public static int ElephantScore = 100;
 }

@@ -214,8 +214,8 @@ public class foxcollision : MonoBehaviour {
 				break;
 		 case "BEAR":
 		 		SetGameObjectives.total_Bear_Count++;
-				GetScoreValue += Scoring.BeerScore;
-            	flash_text.text = "BEAR + " + Scoring.BeerScore.ToString();
+				GetScoreValue += Scoring.BearScore;
+            	flash_text.text = "BEAR + " + Scoring.BearScore.ToString();
 				break;
 		case "ZEBRA":
 		 		SetGameObjectives.total_Zebra_Count++;
