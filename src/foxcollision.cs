@@ -13,7 +13,7 @@ public class foxcollision : MonoBehaviour {
   public Camera MainCam;
   public Camera SecondCam;
   public GameObject joystick1, joystick2;
-  int  GetScoreValue;
+  int  ScoreValue;
    public TextMesh scoretextmesh;
    public TextMesh flash_text;
    public GameObject pauseBtn;
@@ -30,7 +30,7 @@ public class foxcollision : MonoBehaviour {
    private string LastHitObject;
    void Start () 
 	{
-		// The saved score starts at zero, matching GetScoreValue, which starts at 0 in each
+		// The saved score starts at zero, matching the ScoreValue field, which starts at 0 in each
 		// instance.
 		PlayerPrefs.SetInt("ScoreValue",0);
 		PlayerPrefs.Save();
@@ -197,39 +197,39 @@ public class foxcollision : MonoBehaviour {
         {
 			case "CHICKEN":
 				SetGameObjectives.total_CHICKEN_Count++;
-				GetScoreValue += Scoring.CHICKENScore;
+				ScoreValue += Scoring.CHICKENScore;
            		flash_text.text = "CHICKEN + " + Scoring.CHICKENScore.ToString();
 				scoretextmesh.text="CHICKEN + " +Scoring.CHICKENScore;
 		 	break;
           case "STAG_":
 				SetGameObjectives.total_Stag_Count++;
-				GetScoreValue += Scoring.StagScore;
+				ScoreValue += Scoring.StagScore;
             	flash_text.text = "STAG + " + Scoring.StagScore.ToString();
 				Debug.Log("SetGameObjectives.total_Stag_Count" + SetGameObjectives.total_Stag_Count);
            	break;
 				case "FOX":
 				SetGameObjectives.total_Fox_Count++;
-				GetScoreValue += Scoring.FoxScore;
+				ScoreValue += Scoring.FoxScore;
 				flash_text.text = "FOX + " + Scoring.FoxScore.ToString();
 				break;
 		 case "BEAR":
 		 		SetGameObjectives.total_Bear_Count++;
-				GetScoreValue += Scoring.BearScore;
+				ScoreValue += Scoring.BearScore;
             	flash_text.text = "BEAR + " + Scoring.BearScore.ToString();
 				break;
 		case "ZEBRA":
 		 		SetGameObjectives.total_Zebra_Count++;
-				GetScoreValue += Scoring.ZebraScore;
+				ScoreValue += Scoring.ZebraScore;
             	flash_text.text = "ZEBRA + " + Scoring.ZebraScore.ToString();
 				break;
 		case "ELEPHANT":
 		 		SetGameObjectives.total_Elephant_Count++;
-				GetScoreValue += Scoring.ElephantScore;
+				ScoreValue += Scoring.ElephantScore;
             	flash_text.text = "ELEPHANT + " + Scoring.ElephantScore.ToString();
 				break;
 		case "COW":
 		 		SetGameObjectives.total_Cow_Count++;
-				GetScoreValue += Scoring.CowScore;
+				ScoreValue += Scoring.CowScore;
             	flash_text.text = "COW + " + Scoring.CowScore.ToString();
 				scoretextmesh.text="COW + " +Scoring.CowScore;
 
@@ -237,29 +237,29 @@ public class foxcollision : MonoBehaviour {
                 break;
 		case "SHEEP":
 		 		SetGameObjectives.total_Sheep_Count++;
-				GetScoreValue += Scoring.SheepScore;
+				ScoreValue += Scoring.SheepScore;
             	flash_text.text = "SHEEP + " + Scoring.SheepScore.ToString();
 				break;
 		 case "DEER":
 		 		SetGameObjectives.total_Deer_Count++;
-				GetScoreValue += Scoring.DeerScore;
+				ScoreValue += Scoring.DeerScore;
             	flash_text.text = "DEER + " + Scoring.DeerScore.ToString();
 				break;
 		case "RABBIT":
 		 		SetGameObjectives.total_RABBIT_Count++;
-				GetScoreValue += Scoring.RabbitScore;
+				ScoreValue += Scoring.RabbitScore;
             	flash_text.text = "RABBIT+" + Scoring.RabbitScore.ToString();
 				break;
 		case "GOAT":
 		 		SetGameObjectives.total_GOAT_Count++;
-				GetScoreValue += Scoring.GOATScore;
+				ScoreValue += Scoring.GOATScore;
             	flash_text.text = "GOAT+" + Scoring.GOATScore.ToString();
 				break;
 
         }
-            scoretextmesh.text = GetScoreValue.ToString ();
+            scoretextmesh.text = ScoreValue.ToString ();
            // Save Score
-           PlayerPrefs.SetInt("ScoreValue",GetScoreValue);
+           PlayerPrefs.SetInt("ScoreValue",ScoreValue);
            PlayerPrefs.Save();
           
          // Clears the flash text after one scaled second. Overlapping kills can clear a newer
